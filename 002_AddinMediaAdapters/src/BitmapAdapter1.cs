@@ -12,6 +12,9 @@ namespace AddinMediaAdapters
     [HostAdapter]
     public partial class BitmapAdapter1 : Bitmap1
     {
+        private IBitmapContract1 contract;
+        private ContractHandle handle;
+
         /// <summary>
         /// Host-side view of an add-in's IBitmapContract1; each override forwards to the contract.
         /// </summary>

@@ -10,6 +10,13 @@ namespace AddinMediaAdapters
 {
     public partial class BitmapC2VAdapter : Bitmap
     {
+        private IBitmapContract _contract;
+        private ContractHandle _handle;
+        private bool _status;
+        private int _level;
+        private Rect _region;
+        private byte[] _pixels;
+
         /// <summary>
         /// Presents an IBitmapContract as a Bitmap view for the host side.
         /// </summary>

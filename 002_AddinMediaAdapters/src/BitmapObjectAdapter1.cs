@@ -11,6 +11,10 @@ namespace AddinMediaAdapters
 {
     public partial class BitmapObjectAdapter1 : ContractBase, IContract, IBitmapObjectContract1
     {
+        private BitmapObject1 view;
+        // Set by BitmapAdapter1.Initialize.
+        internal IBitmapContract1 contract;
+
         /// <summary>
         /// Exposes a BitmapObject1 host view to an add-in as IBitmapObjectContract1; each member
         /// forwards to the view.

@@ -9,6 +9,8 @@ namespace AddinMediaAdapters
 {
     public partial class BitmapV2CAdapter : ContractBase, IContract, IBitmapContract
     {
+        private Bitmap _view;
+
         /// <summary>
         /// Exposes a Bitmap view as IBitmapContract; getters read the view on every call.
         /// </summary>

@@ -11,6 +11,8 @@ namespace AddinMediaAdapters
     [HostAdapter]
     public partial class CreateAdapter1 : AddinMediaViews.Create1
     {
+        private ICreateContract1 contract;
+        private ContractHandle handle;
         
         /// <summary>
         /// Host-side view of an add-in's ICreateContract1.

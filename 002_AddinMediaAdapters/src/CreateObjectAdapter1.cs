@@ -10,6 +10,10 @@ namespace AddinMediaAdapters
 {
     public partial class CreateObjectAdapter1 : ContractBase, IContract, ICreateObjectContract1
     {
+        private CreateObject1 view;
+        // Set by CreateAdapter1.Initialize.
+        internal ICreateContract1 contract;
+
         /// <summary>
         /// Wraps the host-side view so an add-in can reach it across the isolation boundary through
         /// ICreateObjectContract1.

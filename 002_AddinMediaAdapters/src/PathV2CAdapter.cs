@@ -12,6 +12,8 @@ namespace AddinMediaAdapters
 {
     public partial class PathV2CAdapter : ContractBase, IContract, IPathContract
     {
+        private Path _view;
+
         /// <summary>
         /// Exposes a Path view as IPathContract; getters read the view on every call.
         /// </summary>

@@ -12,6 +12,16 @@ namespace AddinMediaAdapters
 {
     public partial class ShapeC2VAdapter : Shape
     {
+        private IShapeContract _contract;
+        private ContractHandle _handle;
+        private bool _status;
+        private string _type;
+        private int _level;
+        private Point _offset;
+        private PathGeometry _vectorpath;
+        private Pen _linepen;
+        private Brush _fillbrush;
+
         /// <summary>
         /// Presents an IShapeContract as a Shape view for the host side.
         /// </summary>

@@ -11,6 +11,8 @@ namespace AddinMediaAdapters
 {
     public partial class ShapeV2CAdapter : ContractBase, IContract, IShapeContract
     {
+        private Shape _view;
+
         /// <summary>
         /// Exposes a Shape view as IShapeContract; every getter reads the view live, so later
         /// changes on the view are seen.

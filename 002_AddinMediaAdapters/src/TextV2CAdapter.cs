@@ -11,6 +11,8 @@ namespace AddinMediaAdapters
 {
     public partial class TextV2CAdapter : ContractBase, IContract, ITextContract
     {
+        private Text _view;
+
         /// <summary>
         /// Exposes a Text view as ITextContract; getters read the view on every call.
         /// </summary>
