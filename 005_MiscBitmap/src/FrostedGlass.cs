@@ -100,11 +100,10 @@ namespace MiscBitmap
 
                 // set up y validation
                 int ny1 = y - r;
-                // Window end is exclusive and clamped to height - 1, and the check below also
-                // skips row height - 1, so the bottom row is never sampled.
+                // Window end is exclusive, so it is clamped to height.
                 int ny2 = y + r + 1;
                 if (ny1 < 0) ny1 = 0;
-                if (ny2 >= height) ny2 = height - 1;
+                if (ny2 > height) ny2 = height;
 
                 for (int x = 0; x < width; x++)
                 {
@@ -114,11 +113,10 @@ namespace MiscBitmap
                     // Loop to get or-set values for X and Y
                     // Setup number Xs
                     int nx1 = x - r;
-                    // As with rows, the exclusive end clamped to width - 1 leaves the last column
-                    // out of every window.
+                    // As with rows, the exclusive end is clamped to width.
                     int nx2 = x + r + 1;
                     if (nx1 < 0) nx1 = 0;
-                    if (nx2 >= width) nx2 = width - 1;
+                    if (nx2 > width) nx2 = width;
 
                     // Process the points for intensity
                     int pixelCount = 0;
@@ -131,13 +129,11 @@ namespace MiscBitmap
                     for (int i = 0; i < histlen; i++) R[i] = 0;
                     for (int i = 0; i < histlen; i++) A[i] = 0;
 
-                    // With height 1 no row passes the check, pixelCount stays 0 and the source
-                    // pixel is kept.
                     for (int ny = ny1; ny < ny2; ny++)
                     {
                         // Check
                         if (ny >= 0)
-                            if (ny < height - 1)
+                            if (ny < height)
                             {
                                 // Src index of new y
                                 int nsrcindex = ny * width * 4 + nx1 * 4;
@@ -168,9 +164,7 @@ namespace MiscBitmap
                     // No neighbours, keep the source pixel
                     if (pixelCount == 0)
                     {
-                        // The last pixel of the buffer fails this bound, so it only keeps its
-                        // copied value.
-                        if (srcindex < newchunk.Length - 4)
+                        if (srcindex <= newchunk.Length - 4)
                             for (int i = 0; i < 4; i++) newchunk[srcindex + i] = chunk[srcindex + i];
                         continue;
                     }
@@ -185,7 +179,7 @@ namespace MiscBitmap
                     // never divide by zero.
                     int maxval = pixels[maxindex];
 
-                    if (srcindex < newchunk.Length - 4)
+                    if (srcindex <= newchunk.Length - 4)
                     {
                         // set the averaged colour including Alpha
                         newchunk[srcindex + 0] = (byte)(B[maxval] / hist[maxval]);
@@ -195,8 +189,7 @@ namespace MiscBitmap
                     }
                     else
                     {
-                        // Reached only at the last pixel of the buffer, where the row loop would
-                        // end anyway.
+                        // Reached only when the buffer is shorter than the region.
                         break;
                     }
 
