@@ -13,9 +13,13 @@ namespace AddinMediaAdapters
         private IBitmapContract _contract;
         private ContractHandle _handle;
         private bool _status;
+        private bool _statusSet;
         private int _level;
+        private bool _levelSet;
         private Rect _region;
+        private bool _regionSet;
         private byte[] _pixels;
+        private bool _pixelsSet;
 
         /// <summary>
         /// Presents an IBitmapContract as a Bitmap view for the host side.
@@ -48,32 +52,31 @@ namespace AddinMediaAdapters
         }
         
         /// <summary>
-        /// Getters go to the contract on every read; nothing is cached here.
+        /// Getters go to the contract on every read until a value is assigned; the contract has no
+        /// setters, so an assigned value is kept here and read from then on.
         /// </summary>
         public override bool Status
         {
-            get { return (bool)_contract.GetStatus(); }
-			// The setter takes its value from the unwrapped contract, so it needs the contract to
-			// be a BitmapV2CAdapter.
-			set { _status = BitmapV2CAdapter.C2VAdapter(this._contract).Status; }
+            get { return _statusSet ? _status : (bool)_contract.GetStatus(); }
+			set { _status = value; _statusSet = true; }
         }
         
         public override int Level
         {
-            get { return (int)_contract.GetLevel(); }
-			set { _level = BitmapV2CAdapter.C2VAdapter(this._contract).Level; }
+            get { return _levelSet ? _level : (int)_contract.GetLevel(); }
+			set { _level = value; _levelSet = true; }
         }
         
        public override Rect Region
         {
-            get { return (Rect)_contract.GetRegion(); }
-			set { _region = BitmapV2CAdapter.C2VAdapter(this._contract).Region; }
+            get { return _regionSet ? _region : (Rect)_contract.GetRegion(); }
+			set { _region = value; _regionSet = true; }
         }
         
        public override byte[] Pixels
         {
-            get { return (byte[])_contract.GetPixels(); }
-			set { _pixels = BitmapV2CAdapter.C2VAdapter(this._contract).Pixels; }
+            get { return _pixelsSet ? _pixels : (byte[])_contract.GetPixels(); }
+			set { _pixels = value; _pixelsSet = true; }
         }
     }
 

@@ -15,12 +15,19 @@ namespace AddinMediaAdapters
         private IShapeContract _contract;
         private ContractHandle _handle;
         private bool _status;
+        private bool _statusSet;
         private string _type;
+        private bool _typeSet;
         private int _level;
+        private bool _levelSet;
         private Point _offset;
+        private bool _offsetSet;
         private PathGeometry _vectorpath;
+        private bool _vectorpathSet;
         private Pen _linepen;
+        private bool _linepenSet;
         private Brush _fillbrush;
+        private bool _fillbrushSet;
 
         /// <summary>
         /// Presents an IShapeContract as a Shape view for the host side.
@@ -53,33 +60,32 @@ namespace AddinMediaAdapters
         }
         
         /// <summary>
-        /// Each getter makes a call through the contract on every access; repeated reads across the
-        /// boundary cost a call each.
+        /// Until a value is assigned, each getter makes a call through the contract on every access;
+        /// repeated reads across the boundary cost a call each. The contract has no setters, so an
+        /// assigned value is kept on this side and read from then on.
         /// </summary>
         public override bool Status
         {
-            get { return (bool)_contract.GetStatus(); }
-			// Every setter unwraps the contract with ShapeV2CAdapter.C2VAdapter, which throws
-			// InvalidCastException unless the contract was created by ShapeV2CAdapter.
-			set { _status = ShapeV2CAdapter.C2VAdapter(this._contract).Status; }
+            get { return _statusSet ? _status : (bool)_contract.GetStatus(); }
+			set { _status = value; _statusSet = true; }
         }
         
         public override string Type
         {
-            get { return (string)_contract.GetTyp(); }
-			set { _type = ShapeV2CAdapter.C2VAdapter(this._contract).Type; }
+            get { return _typeSet ? _type : (string)_contract.GetTyp(); }
+			set { _type = value; _typeSet = true; }
         }
         
         public override int Level
         {
-            get { return (int)_contract.GetLevel(); }
-			set { _level = ShapeV2CAdapter.C2VAdapter(this._contract).Level; }
+            get { return _levelSet ? _level : (int)_contract.GetLevel(); }
+			set { _level = value; _levelSet = true; }
         }
         
        public override Point Offset
         {
-            get { return (Point)_contract.GetOffset(); }
-			set { _offset = ShapeV2CAdapter.C2VAdapter(this._contract).Offset; }
+            get { return _offsetSet ? _offset : (Point)_contract.GetOffset(); }
+			set { _offset = value; _offsetSet = true; }
         }
         
        /// <summary>
@@ -87,20 +93,20 @@ namespace AddinMediaAdapters
        /// </summary>
        public override PathGeometry VectorPath
         {
-            get { return (PathGeometry)_contract.GetPathGeometry(); }
-			set { _vectorpath = ShapeV2CAdapter.C2VAdapter(this._contract).VectorPath; }
+            get { return _vectorpathSet ? _vectorpath : (PathGeometry)_contract.GetPathGeometry(); }
+			set { _vectorpath = value; _vectorpathSet = true; }
         }
         
        public override Pen LinePen
         {
-            get { return (Pen)_contract.GetLinePen(); }
-			set { _linepen = ShapeV2CAdapter.C2VAdapter(this._contract).LinePen; }
+            get { return _linepenSet ? _linepen : (Pen)_contract.GetLinePen(); }
+			set { _linepen = value; _linepenSet = true; }
         }
         
        public override Brush FillBrush
         {
-            get { return (Brush)_contract.GetFillBrush(); }
-			set { _fillbrush = ShapeV2CAdapter.C2VAdapter(this._contract).FillBrush; }
+            get { return _fillbrushSet ? _fillbrush : (Brush)_contract.GetFillBrush(); }
+			set { _fillbrush = value; _fillbrushSet = true; }
         }
     }
 }

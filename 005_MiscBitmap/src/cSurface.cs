@@ -23,6 +23,7 @@ namespace MiscBitmap
         public cSurface(byte[] chunk, Rect region)
         {
             this.chunk = chunk;
+            this.region = region;
 
             this.width = (int)region.Width;
             this.height = (int)region.Height;
@@ -214,14 +215,17 @@ namespace MiscBitmap
                 {
                     double x6 = Math.Abs(left + x1 - region.Right) / Math.Tan(theta);
                     halfarea.StartPoint = new Point(region.Right, region.Top);
+                    start = new Point(region.Right, Math.Round(region.Top + x6, MidpointRounding.ToEven));
                     halfarea.Segments.Add(new LineSegment(new Point(region.Right, region.Top + x6), true));
                 }
                 else
                 {
                     halfarea.StartPoint = new Point(left + x1, region.Top);
+                    start = new Point(Math.Round(left + x1, MidpointRounding.ToEven), region.Top);
                 }
                 if (top > region.Bottom)
                 {
+                    end = new Point(Math.Round(left + x2, MidpointRounding.ToEven), region.Bottom);
                     halfarea.Segments.Add(new LineSegment(new Point(left + x2, region.Bottom), true));
                     halfarea.Segments.Add(new LineSegment(new Point(region.Left, region.Bottom), true));
 
@@ -229,10 +233,12 @@ namespace MiscBitmap
                 else if (left - x2 < region.Left)
                 {
                     double x7 = Math.Abs((left - x2 - region.Left) / Math.Tan(theta));
+                    end = new Point(region.Left, Math.Round(region.Bottom - x7, MidpointRounding.ToEven));
                     halfarea.Segments.Add(new LineSegment(new Point(region.Left, region.Bottom - x7), true));
                 }
                 else
                 {
+                    end = new Point(Math.Round(left - x2, MidpointRounding.ToEven), region.Bottom);
                     halfarea.Segments.Add(new LineSegment(new Point(left - x2, region.Bottom), true));
                     halfarea.Segments.Add(new LineSegment(new Point(region.Left, region.Bottom), true));
                 }
