@@ -42,8 +42,7 @@ namespace AddinMediaAdapters
         /// </summary>
         public static Bitmap C2VAdapter(IBitmapContract contract)
         {
-        	Bitmap view = new BitmapC2VAdapter(contract);
-            return view;
+        	return new BitmapC2VAdapter(contract);
         }
         
         internal IBitmapContract Contract
@@ -57,25 +56,25 @@ namespace AddinMediaAdapters
         /// </summary>
         public override bool Status
         {
-            get { return _statusSet ? _status : (bool)_contract.GetStatus(); }
+            get { return _statusSet ? _status : _contract.GetStatus(); }
 			set { _status = value; _statusSet = true; }
         }
         
         public override int Level
         {
-            get { return _levelSet ? _level : (int)_contract.GetLevel(); }
+            get { return _levelSet ? _level : _contract.GetLevel(); }
 			set { _level = value; _levelSet = true; }
         }
         
        public override Rect Region
         {
-            get { return _regionSet ? _region : (Rect)_contract.GetRegion(); }
+            get { return _regionSet ? _region : _contract.GetRegion(); }
 			set { _region = value; _regionSet = true; }
         }
         
        public override byte[] Pixels
         {
-            get { return _pixelsSet ? _pixels : (byte[])_contract.GetPixels(); }
+            get { return _pixelsSet ? _pixels : _contract.GetPixels(); }
 			set { _pixels = value; _pixelsSet = true; }
         }
     }

@@ -50,8 +50,7 @@ namespace AddinMediaAdapters
         /// </summary>
         public static Shape C2VAdapter(IShapeContract contract)
         {
-        	Shape view = new ShapeC2VAdapter(contract);
-            return view;
+        	return new ShapeC2VAdapter(contract);
         }
         
         internal IShapeContract Contract
@@ -66,25 +65,25 @@ namespace AddinMediaAdapters
         /// </summary>
         public override bool Status
         {
-            get { return _statusSet ? _status : (bool)_contract.GetStatus(); }
+            get { return _statusSet ? _status : _contract.GetStatus(); }
 			set { _status = value; _statusSet = true; }
         }
         
         public override string Type
         {
-            get { return _typeSet ? _type : (string)_contract.GetTyp(); }
+            get { return _typeSet ? _type : _contract.GetTyp(); }
 			set { _type = value; _typeSet = true; }
         }
         
         public override int Level
         {
-            get { return _levelSet ? _level : (int)_contract.GetLevel(); }
+            get { return _levelSet ? _level : _contract.GetLevel(); }
 			set { _level = value; _levelSet = true; }
         }
         
        public override Point Offset
         {
-            get { return _offsetSet ? _offset : (Point)_contract.GetOffset(); }
+            get { return _offsetSet ? _offset : _contract.GetOffset(); }
 			set { _offset = value; _offsetSet = true; }
         }
         
@@ -93,19 +92,19 @@ namespace AddinMediaAdapters
        /// </summary>
        public override PathGeometry VectorPath
         {
-            get { return _vectorpathSet ? _vectorpath : (PathGeometry)_contract.GetPathGeometry(); }
+            get { return _vectorpathSet ? _vectorpath : _contract.GetPathGeometry(); }
 			set { _vectorpath = value; _vectorpathSet = true; }
         }
         
        public override Pen LinePen
         {
-            get { return _linepenSet ? _linepen : (Pen)_contract.GetLinePen(); }
+            get { return _linepenSet ? _linepen : _contract.GetLinePen(); }
 			set { _linepen = value; _linepenSet = true; }
         }
         
        public override Brush FillBrush
         {
-            get { return _fillbrushSet ? _fillbrush : (Brush)_contract.GetFillBrush(); }
+            get { return _fillbrushSet ? _fillbrush : _contract.GetFillBrush(); }
 			set { _fillbrush = value; _fillbrushSet = true; }
         }
     }

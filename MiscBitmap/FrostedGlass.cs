@@ -76,9 +76,6 @@ namespace MiscBitmap
                 if (!toolPanel.Children.Contains(progressBar))
                     toolPanel.Children.Add(progressBar);
 
-            // Every apply draws from the one Random created with this instance.
-            Random rand = random;
-
             // Holds one intensity per neighbour; r = 5 gives an 11 by 11 window, 121 slots.
             byte[] pixels = new byte[(1 + r * 2) * (1 + r * 2)];
 
@@ -172,8 +169,8 @@ namespace MiscBitmap
                     // Pick a random neighbour
                     int maxindex = 0;
                     // Random is not thread-safe, so the draw is made under a lock.
-                    lock (rand)
-                        maxindex = rand.Next(pixelCount);
+                    lock (random)
+                        maxindex = random.Next(pixelCount);
 
                     // The chosen sample's level has hist of at least 1, so the divisions below
                     // never divide by zero.

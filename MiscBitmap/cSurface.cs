@@ -52,10 +52,10 @@ namespace MiscBitmap
 
             // The four weights add to 65536, for example 192*192 + 64*192 + 192*64 + 64*64 =
             // 65536.
-            uint f1 = (uint)((nxa * nya));
-            uint f2 = (uint)((xa * nya));
-            uint f3 = (uint)((nxa * ya));
-            uint f4 = (uint)((xa * ya));
+            uint f1 = nxa * nya;
+            uint f2 = xa * nya;
+            uint f3 = nxa * ya;
+            uint f4 = xa * ya;
 
             int nx = x0 + 1;
             // On the last column or row the neighbour is the pixel itself, so sampling never runs
@@ -71,9 +71,7 @@ namespace MiscBitmap
             // getColor takes a column delta, so passing nx - x0 reads the pixel to the right; nx
             // itself is never an index.
             System.Windows.Media.Color c4 = getColor(x0, ny, nx - x0);
-            System.Windows.Media.Color nc = BlendColors(c1, f1, c2, f2, c3, f3, c4, f4);
-
-            return nc;
+            return BlendColors(c1, f1, c2, f2, c3, f3, c4, f4);
 
         }
 
@@ -83,8 +81,7 @@ namespace MiscBitmap
             // Out-of-range reads give an all-zero Color, which adds nothing to the blend.
             if (index > chunk.Length - 2)
             {
-                System.Windows.Media.Color badc = new System.Windows.Media.Color();
-                return badc;
+                return new System.Windows.Media.Color();
             }
             else
                 return System.Windows.Media.Color.FromArgb(chunk[index + 3], chunk[index + 2], chunk[index + 1], chunk[index + 0]);
@@ -96,9 +93,9 @@ namespace MiscBitmap
             System.Windows.Media.Color c4, uint f4)
         {
             // Get the alpha - it will be used in any case
-            uint a = (uint)(c1.A * f1) + (uint)(c2.A * f2) + (uint)(c3.A * f3) + (uint)(c4.A * f4);
+            uint a = c1.A * f1 + c2.A * f2 + c3.A * f3 + c4.A * f4;
             // Alpha is taken back from 16.16 fixed point with rounding through the +32768 term.
-            uint na = (uint)((a + 32768) >> 16);
+            uint na = (a + 32768) >> 16;
 
             uint iR, iG, iB;
             if (na == 0)
@@ -133,8 +130,8 @@ namespace MiscBitmap
             double left, right, top, bot;
 
             PathGeometry geo = new PathGeometry();
-            Point p1 = (Point)path.Plots[0];
-            Point p2 = (Point)path.Plots[path.Plots.Length - 1];
+            Point p1 = path.Plots[0];
+            Point p2 = path.Plots[path.Plots.Length - 1];
 
             // Determine which point is left.
             if (p1.X < p2.X)
