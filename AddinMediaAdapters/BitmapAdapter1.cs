@@ -27,11 +27,11 @@ namespace AddinMediaAdapters
 
         public override void Initialize(BitmapObject1 host)
         {
-            BitmapObjectAdapter1 contract1 = new BitmapObjectAdapter1(host);
+            BitmapObjectAdapter1 hostAdapter = new BitmapObjectAdapter1(host);
             // Set before Initialize so the host adapter already knows the add-in contract when the
             // add-in first calls back.
-            contract1.contract = this.contract;
-            contract.Initialize(contract1);
+            hostAdapter.contract = this.contract;
+            contract.Initialize(hostAdapter);
         }
         public override void SliderChanged(string name, double val)
         {

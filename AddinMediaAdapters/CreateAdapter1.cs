@@ -27,11 +27,11 @@ namespace AddinMediaAdapters
 
         public override void Initialize(CreateObject1 host)
         {
-            CreateObjectAdapter1 h = new CreateObjectAdapter1(host);
+            CreateObjectAdapter1 hostAdapter = new CreateObjectAdapter1(host);
     		// The host-side adapter gets the add-in contract before it is handed over in
     		// Initialize.
-    		h.contract = this.contract;
-            this.contract.Initialize(h);
+    		hostAdapter.contract = this.contract;
+            this.contract.Initialize(hostAdapter);
         }
     }
 }

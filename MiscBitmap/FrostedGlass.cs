@@ -59,10 +59,10 @@ namespace MiscBitmap
             apply(rad);
 
             // Add a slider, hold apply based on size
-            bool hold = width * height > 100000 ? false : true;
-            // Small regions pass hold as true and large ones as false; the slider starts at 5,
-            // matching the first apply.
-            host.CreateSlider("Radius", "Radius", 5, 0, 10, "Radius of Frosting spread", hold);
+            bool updateOnMove = width * height > 100000 ? false : true;
+            // Small regions pass updateOnMove as true and large ones as false; the slider starts
+            // at 5, matching the first apply.
+            host.CreateSlider("Radius", "Radius", 5, 0, 10, "Radius of Frosting spread", updateOnMove);
         }
         Random random = new Random();
         
@@ -167,22 +167,22 @@ namespace MiscBitmap
                     }
 
                     // Pick a random neighbour
-                    int maxindex = 0;
+                    int sampleindex = 0;
                     // Random is not thread-safe, so the draw is made under a lock.
                     lock (random)
-                        maxindex = random.Next(pixelCount);
+                        sampleindex = random.Next(pixelCount);
 
                     // The chosen sample's level has hist of at least 1, so the divisions below
                     // never divide by zero.
-                    int maxval = pixels[maxindex];
+                    int level = pixels[sampleindex];
 
                     if (srcindex <= newchunk.Length - 4)
                     {
                         // set the averaged colour including Alpha
-                        newchunk[srcindex + 0] = (byte)(B[maxval] / hist[maxval]);
-                        newchunk[srcindex + 1] = (byte)(G[maxval] / hist[maxval]);
-                        newchunk[srcindex + 2] = (byte)(R[maxval] / hist[maxval]);
-                        newchunk[srcindex + 3] = (byte)(A[maxval] / hist[maxval]);
+                        newchunk[srcindex + 0] = (byte)(B[level] / hist[level]);
+                        newchunk[srcindex + 1] = (byte)(G[level] / hist[level]);
+                        newchunk[srcindex + 2] = (byte)(R[level] / hist[level]);
+                        newchunk[srcindex + 3] = (byte)(A[level] / hist[level]);
                     }
                     else
                     {

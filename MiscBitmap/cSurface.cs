@@ -107,13 +107,12 @@ namespace MiscBitmap
             else
             {
                 // Channels are weighted by alpha so transparent samples do not pull the colour;
-                // dividing by a (not na) drops the 65536 scale. The i-names and the FromArgb order
-                // below together keep channels in place.
-                iR = (uint)((c1.A * c1.B * f1) + (c2.A * c2.B * f2) + (c3.A * c3.B * f3) + (c4.A * c4.B * f4)) / a;
+                // dividing by a (not na) drops the 65536 scale.
+                iB = (uint)((c1.A * c1.B * f1) + (c2.A * c2.B * f2) + (c3.A * c3.B * f3) + (c4.A * c4.B * f4)) / a;
                 iG = (uint)((c1.A * c1.G * f1) + (c2.A * c2.G * f2) + (c3.A * c3.G * f3) + (c4.A * c4.G * f4)) / a;
-                iB = (uint)((c1.A * c1.R * f1) + (c2.A * c2.R * f2) + (c3.A * c3.R * f3) + (c4.A * c4.R * f4)) / a;
+                iR = (uint)((c1.A * c1.R * f1) + (c2.A * c2.R * f2) + (c3.A * c3.R * f3) + (c4.A * c4.R * f4)) / a;
             }
-            return System.Windows.Media.Color.FromArgb((byte)na, (byte)iB, (byte)iG, (byte)iR);
+            return System.Windows.Media.Color.FromArgb((byte)na, (byte)iR, (byte)iG, (byte)iB);
         }
 
         /// <summary>
