@@ -62,7 +62,7 @@ namespace MiscBitmap
             bool updateOnMove = width * height > 100000 ? false : true;
             // Small regions pass updateOnMove as true and large ones as false; the slider starts
             // at 5, matching the first apply.
-            host.CreateSlider("Radius", "Radius", 5, 0, 10, "Radius of Frosting spread", updateOnMove);
+            host.CreateSlider("Radius", "Radius", rad, 0, 10, "Radius of Frosting spread", updateOnMove);
         }
         Random random = new Random();
         
